@@ -220,7 +220,7 @@ namespace QuadLink.Client
 		private void UpdateState()
 		{
 			// Update UI elements.
-			if (mGameModel.Board.IsDraw)
+			if (mGameModel.Board.IsDraw && mGameModel.Board.Winner == 0)
 			{
 				SetState(State.Draw);
 
