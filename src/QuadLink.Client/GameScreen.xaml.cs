@@ -90,6 +90,9 @@ namespace QuadLink.Client
 
 		private int mGameId;
 
+		// True from a robot's search or a checker's drop until its drop completes.
+		private bool mMoveInProgress;
+
 		private bool Play(Player player, int column)
 		{
 			// Update the model, first.
@@ -98,6 +101,8 @@ namespace QuadLink.Client
 				mColumnClickEnabled = true;
 				return false;
 			}
+
+			mMoveInProgress = true;
 
 			// Work out the height of the checker being dropped.
 			int height = mGameModel.Board.GetColumnHeight(column);
@@ -193,6 +198,7 @@ namespace QuadLink.Client
 			robot.Skill = skill * 2 + 3;
 			robot.GameId = mGameId;
 
+			mMoveInProgress = true;
 			ThreadPool.QueueUserWorkItem(RobotThink, robot);
 		}
 
@@ -204,6 +210,8 @@ namespace QuadLink.Client
 			// Ignore any calls for an old game: this would happen if the user starts a 
 			// new game during a checker drop.
 			if (checker.GameId != mGameId) return;
+
+			mMoveInProgress = false;
 
 			// Animation has finished: now swap the current player, update UI elements, and look for a win.
 			mGameModel.CurrentPlayer = mGameModel.CurrentPlayer.Next;
@@ -282,6 +290,7 @@ namespace QuadLink.Client
 
 			// Stop any already playing robot.
 			mGameId ++;
+			mMoveInProgress = false;
 
 			// Block clicks until an animations has finished.
 			mColumnClickEnabled = false;
@@ -333,7 +342,9 @@ namespace QuadLink.Client
 		public void ResumeGame()
 		{
 			UpdateState();
-			StartTurn();
+
+			// A move still thinking or dropping starts the next turn when its drop completes.
+			if (!mMoveInProgress) StartTurn();
 		}
 
 		public void FadeIn()
