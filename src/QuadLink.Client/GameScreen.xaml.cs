@@ -69,7 +69,7 @@ namespace QuadLink.Client
 			mFadeOutAnimation.Completed += new EventHandler(mFadeOutAnimation_Completed);
 
 			// Hook in each column as an observer.
-			for (int x = 0; x < 7; x++)
+			for (int x = 0; x < mGameModel.Board.Width; x++)
 			{
 				Column column = mBoard.GetColumn(x);
 				column.Index = x;
@@ -299,7 +299,7 @@ namespace QuadLink.Client
 			mGameModel.Reset();
 			
 			// Remove any checkers, if it's not a fresh start-up.
-			for (int x = 0; x < 7; x++)
+			for (int x = 0; x < mGameModel.Board.Width; x++)
 			{
 				Column column = mBoard.GetColumn(x);
 				column.mRows.Children.Clear();
@@ -323,7 +323,7 @@ namespace QuadLink.Client
 			mGameModel.Reset();
 			
 			// Remove any checkers, if it's not a fresh start-up.
-			for (int x = 0; x < 7; x++)
+			for (int x = 0; x < mGameModel.Board.Width; x++)
 			{
 				Column column = mBoard.GetColumn(x);
 				column.mRows.Children.Clear();
